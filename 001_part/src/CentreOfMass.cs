@@ -1,6 +1,9 @@
 [System.Serializable]
 public partial class CentreOfMass : UnityEngine.MonoBehaviour
 {
+    public UnityEngine.Vector3 com;
+    UnityEngine.Rigidbody rb;
+
     public virtual void Start()
     {
         rb = GetComponent<UnityEngine.Rigidbody>();

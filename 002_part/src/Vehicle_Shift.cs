@@ -22,7 +22,7 @@ public class Vehicle_Shift : MonoBehaviour
     public GameObject Bus_;
     [HideInInspector]
     public int active_Index;
-    Levels_Objectives levels_objectives_obj;
+    LevelObjectives levels_objectives_obj;
     bool map_activeness = true;
     bool getIn = true;
     void Awake()
