@@ -255,10 +255,13 @@ public static class Scenes
         var bars = names.Select(n => Add<Animator>(n + "Bar", end.gameObject)).ToArray();
         var values = names.Select((n, i) => Label(n + "Value", bars[i].gameObject)).ToArray();
         var counters = names.Select((n, i) => Add<Counter>(n + "Count", bars[i].gameObject)).ToArray();
+        foreach (var counter in counters)
+        {
+            counter.gameObject.AddComponent<Text>();
+            counter.gameObject.AddComponent<AudioSource>();
+        }
         for (var i = 0; i < counters.Length; i++)
         {
-            counters[i].gameObject.AddComponent<Text>();
-            counters[i].gameObject.AddComponent<AudioSource>();
             var next = System.Math.Min(i + 1, counters.Length - 1);
             counters[i].nextText = counters[next].GetComponent<Text>();
             counters[i].nextAnimator = bars[next];

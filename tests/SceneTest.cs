@@ -12,6 +12,7 @@ public abstract class SceneTest
 
     protected static void Open(string scene, params string[] prefs)
     {
+        Scenes.Open("None");
         PlayerPrefs.DeleteAll();
         Time.timeScale = 1;
         AudioListener.volume = 1;
