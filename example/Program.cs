@@ -60,10 +60,10 @@ public static class Program
     static void Send(GameObject target, string method, string[] words)
     {
         const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-        var script = target.GetComponents<MonoBehaviour>().FirstOrDefault(m => m.GetType().GetMethod(method, all) != null);
-        var parameters = script?.GetType().GetMethod(method, all).GetParameters() ?? new ParameterInfo[0];
+        var (script, found) = target.GetComponents<MonoBehaviour>().Select(m => (m, m.GetType().GetMethod(method, all))).FirstOrDefault(f => f.Item2 != null);
+        var parameters = found?.GetParameters() ?? new ParameterInfo[0];
         var values = parameters.Zip(words, (p, word) => Value(p.ParameterType, word)).ToArray();
-        if (values.Length > 1) script.GetType().GetMethod(method, all).Invoke(script, values);
+        if (values.Length > 1) found.Invoke(script, values);
         else target.SendMessage(method, values.FirstOrDefault());
     }
 

@@ -60,7 +60,6 @@ namespace UnityEngine
         internal static double now;
         public static float deltaTime { get; internal set; }
         public static float timeScale = 1;
-        public static float time => (float)now;
         public static int frameCount { get; internal set; }
     }
 
