@@ -107,7 +107,7 @@ namespace UnityEngine
         /// <summary>Calls the named method, private ones too, on every script of this object.</summary>
         public void SendMessage(string methodName, object value = null)
         {
-            var receivers = components.OfType<MonoBehaviour>().Where(m => m.Call(methodName, value)).Count();
+            var receivers = components.OfType<MonoBehaviour>().Count(m => m.Call(methodName, value));
             if (receivers == 0) Console.WriteLine("SendMessage " + methodName + " has no receiver!");
         }
 

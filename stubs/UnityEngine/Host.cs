@@ -25,7 +25,8 @@ namespace UnityEngine
 
         public static void Run(float seconds)
         {
-            for (var i = 0; i < Mathf.CeilToInt(seconds / FrameLength); i++) Frame();
+            var frames = Mathf.CeilToInt(seconds / FrameLength);
+            for (var i = 0; i < frames; i++) Frame();
         }
 
         /// <summary>One frame: Start where due, Update, coroutines, OnAnimatorIK, then a pending
