@@ -187,7 +187,8 @@ public class GamePlayTests : SceneTest
         Assert.Equal((1f, 1f, 1f), (animator.lookAtWeight, animator.GetIKPositionWeight(AvatarIKGoal.RightHand), animator.GetIKRotationWeight(AvatarIKGoal.LeftHand)));
         Do("IKZone OnCollisionExit Player");
         Assert.True(Shown("IKSign"));
-        Assert.Equal((0f, 0f), (animator.lookAtWeight, animator.GetIKPositionWeight(AvatarIKGoal.RightHand)));
+        Assert.Equal((0f, 0f, 0f, 0f, 0f), (animator.lookAtWeight, animator.GetIKPositionWeight(AvatarIKGoal.RightHand), animator.GetIKRotationWeight(AvatarIKGoal.RightHand),
+            animator.GetIKPositionWeight(AvatarIKGoal.LeftHand), animator.GetIKRotationWeight(AvatarIKGoal.LeftHand)));
         Do("Player setToolPosition");
         Assert.Equal(new Vector3(1, 1, 10), Obj("Tool2").transform.position);
         Assert.Equal("Player", Obj("Tool2").transform.parent.name);

@@ -61,6 +61,10 @@ public class ShopTests : SceneTest
     public void AnUnwatchedVideoShowsNoVideoAndAWatchedOneUnlocks()
     {
         Open("EnviromentSelection");
+        Get<All_Ads_Manager>("Ads").Video_Watched = true;
+        Do("Cash WatchRewardedVideo_Ad");
+        Assert.False(Shown("NoVideo") || Item("Env2").Item_Status);
+        Get<All_Ads_Manager>("Ads").Video_Watched = false;
         Do("Enviroment selectEnviroment 2");
         Assert.True(Shown("WatchVideo"));
         Do("Cash WatchRewardedVideo_Ad");

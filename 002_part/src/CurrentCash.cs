@@ -181,15 +181,19 @@ public class CurrentCash : MonoBehaviour
             }
             else
             {
-                foreach (GameObject obj in Current_Purchasing_Obj.LockingChild_Images)
+                // With no item selected yet there is nothing to unlock; the dialogues still close.
+                if (Current_Purchasing_Obj != null)
                 {
-                    if (obj != null) { obj.SetActive(false); }
+                    foreach (GameObject obj in Current_Purchasing_Obj.LockingChild_Images)
+                    {
+                        if (obj != null) { obj.SetActive(false); }
+                    }
+                    // This is the key Items_.Start checks for rewarded items. It is separate from the
+                    // coin key.
+                    PlayerPrefs.SetInt(Current_Purchasing_Obj.gameObject.name + "_Item_video", 1);
+                    PlayerPrefs.Save();
+                    Current_Purchasing_Obj.Item_Status = true;
                 }
-                // This is the key Items_.Start checks for rewarded items. It is separate from the
-                // coin key.
-                PlayerPrefs.SetInt(Current_Purchasing_Obj.gameObject.name + "_Item_video", 1);
-                PlayerPrefs.Save();
-                Current_Purchasing_Obj.Item_Status = true;
                 Unlocked_.SetActive(false);
                 NotEnoughCash_.SetActive(false);
                 Success_.SetActive(false);

@@ -67,9 +67,10 @@ public class IKControl : MonoBehaviour {
             //if the IK is not active, set the position and rotation of the hand and head back to the original position
             else
             {
-                // Only the right hand and look weights are reset; the left hand weights set above
-                // are left at 1.
                 animator.SetIKPositionWeight(AvatarIKGoal.RightHand, 0);
+                animator.SetIKRotationWeight(AvatarIKGoal.RightHand, 0);
+                animator.SetIKPositionWeight(AvatarIKGoal.LeftHand, 0);
+                animator.SetIKRotationWeight(AvatarIKGoal.LeftHand, 0);
                 animator.SetIKRotation(AvatarIKGoal.RightHand, Quaternion.identity);
                 animator.SetLookAtWeight(0);
 

@@ -266,13 +266,15 @@ public class Timer : MonoBehaviour
                     minutes, seconds);
 
 
-        // Checked after the tick, so this fires on the frame that 0 : 0 first shows.
+        // Checked after the tick, so this fires on the frame that 0 : 0 first shows, then the
+        // countdown stops so it fires once.
         if (minutes == 0 && seconds == 0)
         {
             PlayerPrefs.SetString("LevelEnd", "GameOver");
             PlayerPrefs.SetInt("timeUp", 1);
             PlayerPrefs.Save();
              game_contr.TimesUp();
+            enabled = false;
         }
     }
     IEnumerator TimesUp_Delay()
