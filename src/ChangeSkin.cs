@@ -20,13 +20,13 @@ public class ChangeSkin : MonoBehaviour
     /// Persists the chosen index so the skin can be restored later. texts2 is read with the same
     /// index as texts, so it needs at least as many entries.
     /// </summary>
-    public void ChangeSkin_(GameObject name_)
+    public void ChangeSkin_(GameObject skinButton)
     {
         for (int i = 0; i < texts.Length; i++)
         {
             // The match is on exact, case-sensitive names. If no material has the clicked object's
             // name, nothing changes, but the dialogues below still close.
-            if (name_.name.Equals(texts[i].name))
+            if (skinButton.name.Equals(texts[i].name))
             {
                 if (bike_Body != null)
                 {
@@ -90,11 +90,11 @@ public class ChangeSkin : MonoBehaviour
     /// Same material swap as ChangeSkin_ but nothing is written to PlayerPrefs, so this is a
     /// preview that is lost on reload.
     /// </summary>
-    public void TempChangeSkin_(GameObject name_)
+    public void TempChangeSkin_(GameObject skinButton)
     {
         for (int i = 0; i < texts.Length; i++)
         {
-            if (name_.name.Equals(texts[i].name))
+            if (skinButton.name.Equals(texts[i].name))
             {
                 if (bike_Body != null)
                 {

@@ -44,7 +44,7 @@ public class CurrentCash : MonoBehaviour
     /// Current_Purchasing_Obj must already be set through HidingObject_Name. Items_ makes that call
     /// just before this one.
     /// </summary>
-    public void UnlockItem(float RecieveAmount)
+    public void UnlockItem(float cost)
     {
 
         if (Current_Purchasing_Obj.gameObject.activeInHierarchy)
@@ -62,7 +62,7 @@ public class CurrentCash : MonoBehaviour
             NoVideoDialogue.SetActive(false);
 
             // Kept for Unlock_Button, which charges this amount when the player confirms.
-            RequiredAmount = RecieveAmount;
+            RequiredAmount = cost;
             Coin_Text_Dialogue.text = RequiredAmount.ToString();
         }
     }

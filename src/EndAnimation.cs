@@ -62,16 +62,16 @@ public class EndAnimation : MonoBehaviour {
         fuelCounter.maxValue = fuel;
 
         // The upper bound is exclusive for ints, so the cash bonus is 200..500.
-        int CarAmount = Random.Range(200, 501);
-        cashText.text = CarAmount.ToString();
-        cashCounter.maxValue = CarAmount;
+        int cashBonus = Random.Range(200, 501);
+        cashText.text = cashBonus.ToString();
+        cashCounter.maxValue = cashBonus;
 
         // Starts the chain with the distance bar. Each Counter then enables the next one.
         StartCoroutine("Delayed");
 
         // Coins are added in full at once, using the unscaled values, for example 13 + time +
         // health + fuel + cash.
-        PlayerPrefs.SetFloat("TotalCoins", PlayerPrefs.GetFloat("TotalCoins") + distance + time + health + fuel + CarAmount);
+        PlayerPrefs.SetFloat("TotalCoins", PlayerPrefs.GetFloat("TotalCoins") + distance + time + health + fuel + cashBonus);
     }
 
     IEnumerator Delayed()

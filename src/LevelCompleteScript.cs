@@ -196,24 +196,24 @@ public class LevelCompleteScript : MonoBehaviour
     /// </summary>
     public void RatingStart()
     {
-        float stars = health + (time * 20) + fuel;
+        float score = health + (time * 20) + fuel;
         Stars[3].SetActive(false);
         Stars[4].SetActive(false);
         Stars[5].SetActive(false);
         // Below 100 gives one star, below 200 gives two, and everything else gives three.
-        if (stars < 100)
+        if (score < 100)
         {
             Stars[0].SetActive(true);
             Stars[4].SetActive(true);
             Stars[5].SetActive(true);
         }
-        else if (stars < 200)
+        else if (score < 200)
         {
             Stars[0].SetActive(true);
             Stars[1].SetActive(true);
             Stars[5].SetActive(true);
         }
-        else if (stars >= 200)
+        else if (score >= 200)
         {
             Stars[0].SetActive(true);
             Stars[1].SetActive(true);
