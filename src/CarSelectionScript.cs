@@ -77,7 +77,7 @@ public class CarSelectionScript : MonoBehaviour
                     {
                         // The first picker whose object name contains the item name is used. If
                         // none matches, the item's picker stays unset.
-                        if (picker[j].gameObject.gameObject.name.Contains(Temp_Item[i].name))
+                        if (picker[j].gameObject.name.Contains(Temp_Item[i].name))
                         {
                             colorPicker_.picker = picker[j];
                             break;
@@ -116,7 +116,7 @@ public class CarSelectionScript : MonoBehaviour
 
                     for (int j = 0; j < picker.Length; j++)
                     {
-                        if (picker[j].gameObject.gameObject.name.Contains(Temp_Item[i].name))
+                        if (picker[j].gameObject.name.Contains(Temp_Item[i].name))
                         {
                             colorPicker_.picker = picker[j];
                             break;
